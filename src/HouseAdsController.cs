@@ -104,9 +104,9 @@ public class HouseAdsController : MonoBehaviour
                         ads[selectedHouseAd].StoreURLInt = GenerateURLForSelectedAd(UTM_SOURCE_INT);
 						ads[selectedHouseAd].StoreURLIcon = GenerateURLForSelectedAd(UTM_SOURCE_ICON);
 
-                        // Only the banner image is requested here; houseAdIcon is never created in
-                        // this class, so the icon branch below stays idle.
+                        // The icon has the image's file name, so its cached copy takes a prefix.
                         houseAdImage= new ImageLoader(ads[selectedHouseAd].BundleId + ".jpg", houseAdsImagesUrl);
+                        houseAdIcon= new ImageLoader(ads[selectedHouseAd].BundleId + ".jpg", houseAdsIconsUrl, "icon_");
                     }
                 }
             }

@@ -1,0 +1,13 @@
+// Stand-in for UnityEngine.Purchasing.ProductDefinition (the store cannot be had here).
+namespace UnityEngine.Purchasing {
+	public class ProductDefinition {
+
+		public ProductDefinition(string id, ProductType type) {
+			this.id = id;
+			this.type = type;
+		}
+
+		public string id { get; private set; }
+		public ProductType type { get; private set; }
+	}
+}
