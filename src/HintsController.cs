@@ -46,7 +46,7 @@ public class HintsController : MonoBehaviour
 		// once.
 		if (time < 0.5f) {
 			time += Time.deltaTime;
-			if (time > 0.5f) {
+			if (time >= 0.5f) {
 
 				leftAnimator.gameObject.SetActive(true);
 			}

@@ -23,13 +23,20 @@ namespace UnityEngine {
 		/// </summary>
 		public static void RunFrame(float deltaTime) {
 			Time.deltaTime = deltaTime;
-			List<MonoBehaviour> live = FindComponents<MonoBehaviour>();
-			foreach (MonoBehaviour mb in live) {
-				if (!mb.started && mb.gameObject.activeInHierarchy) {
-					mb.started = true;
-					Call(mb, "Start");
+			List<MonoBehaviour> live;
+			bool isStarting;
+			do {
+				// What a Start creates starts in the same frame.
+				isStarting = false;
+				live = FindComponents<MonoBehaviour>();
+				foreach (MonoBehaviour mb in live) {
+					if (!mb.started && mb.gameObject.activeInHierarchy) {
+						mb.started = true;
+						isStarting = true;
+						Call(mb, "Start");
+					}
 				}
-			}
+			} while (isStarting);
 			foreach (MonoBehaviour mb in live) {
 				if (mb.started && mb.gameObject.activeInHierarchy) {
 					Call(mb, "Update");
