@@ -55,7 +55,7 @@ public static class Program {
 					dravodexAds.HouseAdClicked();
 				}
 				break;
-			case "close": dravodexAds.CloseClicked(); break;
+			case "close": dravodexAds.CloseVisibleAds(); break;
 			case "wait": SceneBuilder.Play(1f); break;
 			default:
 				Console.WriteLine("words: left right new leaderboard removeads restore house close wait");

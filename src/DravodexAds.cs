@@ -53,6 +53,9 @@ public class DravodexAds : MonoBehaviour, AdsProvider {
 		return houseAds.HasHouseAds;
 	}
 
+	/// <summary>
+	/// Also the house ad's close button.
+	/// </summary>
 	public void CloseVisibleAds() {
 		houseAdPanel.SetActive(false);
 		isVisible = false;
@@ -63,13 +66,6 @@ public class DravodexAds : MonoBehaviour, AdsProvider {
 	/// </summary>
 	public void HouseAdClicked() {
 		Application.OpenURL(houseAds.HouseAd.StoreURLInt);
-		CloseVisibleAds();
-	}
-
-	/// <summary>
-	/// The house ad's close button.
-	/// </summary>
-	public void CloseClicked() {
 		CloseVisibleAds();
 	}
 

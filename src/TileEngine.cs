@@ -16,18 +16,16 @@ public class TileEngine {
 	private const float ENEMY_PROB = 0.25f;
 
 	private LinesController lc;
-	private Cache cache;
 	private GameController gc;
 
 	public TileEngine(LinesController lc, Cache cache, GameController gc) {
 		this.lc = lc;
-		this.cache = cache;
 		this.gc = gc;
 	}
 
 	public void GenerateInitialTile() {
 		for (int i = 0; i < INITIAL_LINES; i++) {
-			lc.AddNewLine(new string('#', (0 == i % 2) ? EVEN_CELLS : ODD_CELLS).ToCharArray());
+			lc.AddNewLine(SolidLine(0 == i % 2));
 		}
 	}
 
@@ -38,8 +36,7 @@ public class TileEngine {
 	public void GenerateRandomTile(int linesFromPlayer) {
 		int count = Random.Range(MIN_TILE_LINES, MAX_TILE_LINES + 1);
 		for (int i = 0; i < count; i++) {
-			bool isEven = !lc.GetTopLine().IsEven;
-			char[] line = new string('#', isEven ? EVEN_CELLS : ODD_CELLS).ToCharArray();
+			char[] line = SolidLine(!lc.GetTopLine().IsEven);
 
 			int gaps = Random.Range(0, MAX_GAPS + 1);
 			for (int g = 0; g < gaps; g++) {
@@ -60,6 +57,10 @@ public class TileEngine {
 
 			lc.AddNewLine(line);
 		}
+	}
+
+	private char[] SolidLine(bool isEven) {
+		return new string('#', isEven ? EVEN_CELLS : ODD_CELLS).ToCharArray();
 	}
 
 	private bool IsBox(char[] line, int pos) {

@@ -30,7 +30,7 @@ public class DailyWordTests : SceneTest {
 		Run();
 		CharsConroller chars = gc.GetChars();
 		string word = chars.NextWord();
-		string[] rows = { "#######", "######", "#######", "######", "#######", "######", "#######" };
+		string[] rows = (string[])SOLID.Clone();
 		int[] path = { 2, 2, 1, 1, 0 };
 		for (int i = 0; i < word.Length; i++) {
 			char[] row = rows[i + 1].ToCharArray();
@@ -91,7 +91,11 @@ public class DailyWordTests : SceneTest {
 	}
 
 	private void Save(int startedDaysAgo, int endedDaysAgo, int progress, int day) {
-		SecurePlayerPrefs.SetString(DAILY_CHALLENGE, "{\"CST\":\"" + DateTime.Now.Date.AddDays(-startedDaysAgo).ToBinary()
-			+ "\",\"CET\":\"" + DateTime.Now.Date.AddDays(-endedDaysAgo).ToBinary() + "\",\"CNC\":" + progress + ",\"CD\":" + day + "}");
+		CharsConroller chars = gc.GetChars();
+		chars.challengeStartedTime = DateTime.Now.Date.AddDays(-startedDaysAgo);
+		chars.challengeEndedTime = DateTime.Now.Date.AddDays(-endedDaysAgo);
+		chars.nextChar = progress;
+		chars.challengeDay = day;
+		chars.SaveAll();
 	}
 }
