@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The start: builds the scene and turns words into the player's taps and clicks, from the command
@@ -65,13 +66,16 @@ public static class Program {
 	}
 
 	/// <summary>
-	/// The five rows from the player's up, top first: '#' a box, ' ' a gap, a letter, 'E' an enemy,
-	/// '@' the player; then the status line.
+	/// The text of each active Text on the screen, a line each; the five rows from the player's up,
+	/// top first: '#' a box, ' ' a gap, a letter, 'E' an enemy, '@' the player; then the status line.
 	/// </summary>
 	private static void Print() {
 		if (!isHouseAdPrinted && null != houseAds.HouseAd) {
 			isHouseAdPrinted = true;
 			Console.WriteLine("house ad chosen: " + houseAds.HouseAd.BundleId + " " + houseAds.HouseAd.StoreURLInt);
+		}
+		foreach (Text shown in Host.FindComponents<Text>()) {
+			Console.WriteLine(shown.text);
 		}
 		LinesController lines = gc.GetLines();
 		List<BoxController> enemyBoxes = new List<BoxController>();
