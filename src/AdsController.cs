@@ -36,7 +36,7 @@ public class AdsController : MonoBehaviour {
 	public void Awake() {
 		ReadPrefs();
 
-		probURL = androidProbURL;
+		probURL = (Application.platform == RuntimePlatform.IPhonePlayer) ? iOSProbURL : androidProbURL;
 
 		gc = GetComponent<GameController>();
 		if (gc.Settings.MustShowAds == true) {
@@ -44,7 +44,11 @@ public class AdsController : MonoBehaviour {
 		}
 		isFirstEntry = true;
 
-		adsBalancer = new AdsBalancerAndroid(this.gameObject);
+		if (Application.platform == RuntimePlatform.IPhonePlayer) {
+			adsBalancer = new AdsBalancerIOS(this.gameObject);
+		} else {
+			adsBalancer = new AdsBalancerAndroid(this.gameObject);
+		}
 	}
 
 	public void SetAdsShowInof(int gameOverAdAfter, float gameOverAdProb) {
@@ -90,7 +94,11 @@ public class AdsController : MonoBehaviour {
 		if (isLoadingProbs == true && www.isDone == true) {
 			isLoadingProbs = false;
 			if (10 < www.text.Trim().Length) {
-				((AdsBalancerAndroid)adsBalancer).SetProb(JSON.Parse(www.text));
+				if (adsBalancer is AdsBalancerIOS) {
+					((AdsBalancerIOS)adsBalancer).SetProb(JSON.Parse(www.text));
+				} else {
+					((AdsBalancerAndroid)adsBalancer).SetProb(JSON.Parse(www.text));
+				}
 			}
 		}
 

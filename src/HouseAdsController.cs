@@ -75,9 +75,7 @@ public class HouseAdsController : MonoBehaviour
 		HasHouseAdsIcon=false;
 
         isLoadingJson = true;
-        // The Android list is fetched on every platform, and GenerateURLForSelectedAd always
-        // builds Play Store links.
-        jsonwww = new WWW(androidHouseAdsJsonUrl);
+        jsonwww = new WWW(Application.platform == RuntimePlatform.IPhonePlayer ? iOSHouseAdsJsonUrl : androidHouseAdsJsonUrl);
 	}
 	
 	// Update is called once per frame
@@ -132,6 +130,10 @@ public class HouseAdsController : MonoBehaviour
 
     string GenerateURLForSelectedAd(string src)
     {
+        if(Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            return APP_STORE_URL + ads[selectedHouseAd].AppleID;
+        }
         // Referrer parameters are URL-encoded (%3D for =, %26 for &) so they stay one value of the
         // referrer query parameter.
         return PLAY_STORE_URL + ads[selectedHouseAd].BundleId + "&referrer=utm_source%3D" + src + "%26utm_medium%3Dreferral%26utm_campaign%3D" + UTM_CAMPAIGN;
@@ -153,7 +155,7 @@ public class HouseAdsController : MonoBehaviour
         // Iterates backwards so RemoveAt does not shift entries not yet checked.
         for (int i = ads.Count - 1; 0 <= i; i--)
         {
-            if(0 >= ads[i].Prob || IsAppInstalled(ads[i].BundleId))
+            if(0 >= ads[i].Prob || (Application.platform != RuntimePlatform.IPhonePlayer && IsAppInstalled(ads[i].BundleId)))
             {
                 ads.RemoveAt(i);
             }

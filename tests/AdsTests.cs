@@ -46,6 +46,16 @@ public class AdsTests : SceneTest {
 		Assert.False(gc.GameOverAdWillShowInShortly);
 	}
 
+	[Fact]
+	public void OnIOSTheIOSSettingsAndAdUnitsAreUsed() {
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		Serve("{\"goprop\":{\"goaafter\":6,\"goaprob\":1}}", "adbalancer_ios_v1.json");
+		Run();
+		SceneBuilder.Play(0.2f);
+		Assert.Equal(6, gc.GetComponent<AdsController>().GameOverAdAfter);
+		Assert.Contains("ca-app-pub-XXXXXXXXXXXXXXXX/IOS_BANNER_AD_UNIT", AdScreen.Visible);
+	}
+
 	[Theory]
 	[InlineData("{\"entry\":{\"am\":3,\"nn\":1},\"inter\":{\"am\":0,\"nn\":0},\"banner\":{\"am\":0}}", 0.75f, 0.25f, 0.5f, 0.5f, 1f)]
 	[InlineData("{\"entry\":{\"am\":0,\"nn\":0},\"inter\":{\"am\":1,\"nn\":3},\"banner\":{\"am\":4}}", 0.5f, 0.5f, 0.25f, 0.75f, 1f)]
@@ -61,9 +71,9 @@ public class AdsTests : SceneTest {
 	}
 
 	/// <summary>
-	/// The web of stubs/web, with these ads settings.
+	/// The web of stubs/web, with these ads settings in this file.
 	/// </summary>
-	private void Serve(string settings) {
+	private void Serve(string settings, string settingsFile = "adbalancer_and_v1.json") {
 		string from = Path.Combine(AppContext.BaseDirectory, "web");
 		string web = Path.Combine(dir, "web");
 		foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories)) {
@@ -71,7 +81,7 @@ public class AdsTests : SceneTest {
 			Directory.CreateDirectory(Path.GetDirectoryName(to));
 			File.Copy(file, to);
 		}
-		File.WriteAllText(Path.Combine(web, "config.example/BoxJump/json/adbalancer_and_v1.json"), settings);
+		File.WriteAllText(Path.Combine(web, "config.example/BoxJump/json", settingsFile), settings);
 		Environment.SetEnvironmentVariable("WEB_FOLDER", web);
 	}
 }

@@ -1,4 +1,5 @@
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 public class HouseAdsTests : SceneTest {
@@ -35,6 +36,15 @@ public class HouseAdsTests : SceneTest {
 		HouseAd ad = Find<HouseAdsController>("DRAVODEX_ADS").HouseAd;
 		Assert.Equal("org.example.puzzle", ad.BundleId);
 		Assert.Equal(1f, ad.Prob);
+	}
+
+	[Fact]
+	public void OnIOSTheIOSListIsPromotedWithAppStoreLinks() {
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		Run();
+		SceneBuilder.Play(0.1f);
+		HouseAd ad = Find<HouseAdsController>("DRAVODEX_ADS").HouseAd;
+		Assert.Equal("itms-apps://itunes.apple.com/us/app/keynote/id" + ad.AppleID, ad.StoreURLInt);
 	}
 
 	[Theory]

@@ -27,6 +27,7 @@ public abstract class SceneTest : IDisposable {
 	public void Dispose() {
 		Console.SetOut(stdout);
 		Environment.SetEnvironmentVariable("WEB_FOLDER", null);
+		Application.platform = RuntimePlatform.Android;
 		if (Directory.Exists(dir)) {
 			Directory.Delete(dir, true);
 		}

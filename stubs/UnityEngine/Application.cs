@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Application (the Unity engine cannot be had here): the data folder comes
-// from the PERSISTENT_DATA_PATH setting, the bundle identifier is set by the host, and the device
-// is always online.
+// from the PERSISTENT_DATA_PATH setting, the bundle identifier and the platform (Android unless the
+// host says otherwise) are set by the host, and the device is always online.
 using System;
 using System.IO;
 
@@ -8,6 +8,8 @@ namespace UnityEngine {
 	public static class Application {
 
 		public static string bundleIdentifier { get; set; } = "";
+
+		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
 
 		public static string persistentDataPath {
 			get {
