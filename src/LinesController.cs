@@ -309,11 +309,11 @@ public class LinesController
     }
 
     public BoxController JumpHorizontalBox(DynamicEnemyController dec,bool left){
-		// Returns the shared BoxLineController.emptyBox at the row's ends, so its isFallTrough is
-		// what tells the enemy to turn.
+		// Returns the shared BoxLineController.emptyBox at the row's ends, or when the enemy's row is
+		// already removed from the list, so its isFallTrough is what tells the enemy to turn.
 		int newOnPos=left?(dec.OnBox.onPos-1):(dec.OnBox.onPos+1);
 		int onLine= lines.IndexOf(dec.onLine);
-		if(0>newOnPos || newOnPos>=lines[onLine].BoxCount() ){ //too fare away is also the same as empty
+		if(0>onLine || 0>newOnPos || newOnPos>=lines[onLine].BoxCount() ){ //too fare away is also the same as empty
 			return BoxLineController.emptyBox;
 		}
 		
