@@ -171,8 +171,7 @@ public class LinesController
             newBox.transform.position = new Vector2(curBoxPos.x + (left ? -curretBox.hsize : curretBox.hsize), curBoxPos.y);
 
             newBox.onLine = lines[PlayerOnLine];
-            // onPos is set one further than the new position, not to the fall-through box itself.
-            newBox.onPos = PlayerOnPos + (left ? -1 : 1); //fall trough do not move the player
+            newBox.onPos = PlayerOnPos;
         }
 
         return newBox;
