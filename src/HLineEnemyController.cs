@@ -25,7 +25,7 @@ public class HLineEnemyController : DynamicEnemyController
 			if(mustJump){
 				BoxController b = onLine.linesController.JumpHorizontalBox (this, jumpLeft);
 				// A gap or the row's end ahead reverses direction and retries once; if both sides
-				// are blocked the enemy stays put this frame.
+				// are blocked the enemy stays put and waits again before the next try.
 				if (b.isFallTrough) {
 					jumpLeft = !jumpLeft;
 					Flip();
@@ -35,6 +35,8 @@ public class HLineEnemyController : DynamicEnemyController
 				if (!b.isFallTrough) { //can jump needed 
 					Attack();
 					JumpTo (b);
+				} else {
+					ResetEnemy ();
 				}
 			}
 		}
