@@ -24,6 +24,7 @@ public class AdMobIOS : AdsProvider {
 		// The close handler is what clears the visible flag and runs any game-over reload that was
 		// put off while the ad was showing.
 		gameOverAd.OnAdClosed += AdClosing;
+		entryAd.OnAdClosed += (sender, args) => isEntryAdVisible = false;
 	}
 
 	private bool IsInternetReachable() {
@@ -103,8 +104,8 @@ public class AdMobIOS : AdsProvider {
 	}
 
 	/// <summary>
-	/// Runs on the game-over ad's close event only; the entry ad has no handler, so its visible
-	/// flag is cleared only by CancelEntryAd or CloseVisibleAds.
+	/// Runs on the game-over ad's close event only; the entry ad's close event clears its own
+	/// visible flag.
 	/// </summary>
 	public void AdClosing(object sender, EventArgs args) {
 		isGameOverAdVisible = false;
