@@ -66,7 +66,7 @@ public class AdsController : MonoBehaviour {
 			GameOverAdProb = PlayerPrefs.GetFloat(GAME_OVER_AD_PROB);
 		} else {
 			GameOverAdAfter = 20;
-			showBannerAfter = 0.2f;
+			GameOverAdProb = 0.2f;
 		}
 	}
 
