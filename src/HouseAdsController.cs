@@ -210,17 +210,17 @@ public class HouseAdsController : MonoBehaviour
 	/// Uses Android JNI, so it only works on an Android device.
 	/// </summary>
 	bool IsAppInstalled(string bundleID){
-		AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaClass pm = new AndroidJavaClass("android.content.pm.PackageManager");
-		AndroidJavaObject currentActivity = up.GetStatic<AndroidJavaObject>("currentActivity");
-		AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
+		using AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		using AndroidJavaClass pm = new AndroidJavaClass("android.content.pm.PackageManager");
+		using AndroidJavaObject currentActivity = up.GetStatic<AndroidJavaObject>("currentActivity");
+		using AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
 		
 		bool isInstalled = false;
 		try{
 			packageManager.Call<AndroidJavaObject>("getPackageInfo",
 													   bundleID, 
 			                                       pm.GetStatic<int>("GET_ACTIVITIES")
-			                                       );
+			                                       ).Dispose();
 			
 			isInstalled=true;
 		}catch(AndroidJavaException){

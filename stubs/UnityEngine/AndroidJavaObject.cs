@@ -1,7 +1,10 @@
 // Stand-in for UnityEngine.AndroidJavaObject (no Android device can be had here): a device whose
-// installed apps are this app's bundleIdentifier and those that Host.InstallApp adds.
+// installed apps are this app's bundleIdentifier and those that Host.InstallApp adds; no Java
+// reference is held, so Dispose has nothing to release.
+using System;
+
 namespace UnityEngine {
-	public class AndroidJavaObject {
+	public class AndroidJavaObject : IDisposable {
 
 		private string className;
 
@@ -31,6 +34,9 @@ namespace UnityEngine {
 				throw new AndroidJavaException("android.content.pm.PackageManager$NameNotFoundException: " + package);
 			}
 			throw new AndroidJavaException("java.lang.NoSuchMethodError: " + className + "." + methodName);
+		}
+
+		public void Dispose() {
 		}
 	}
 }
