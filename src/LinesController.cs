@@ -12,7 +12,7 @@ public class LinesController
     TileEngine te;
 
     Cache cache;
-    List<BoxLineController> lines = new List<BoxLineController>(15);
+    List<BoxLineController> lines = new List<BoxLineController>(LINES_COUNT);
 
     private const int LINES_COUNT = 15;
     /// <summary>
@@ -183,7 +183,7 @@ public class LinesController
     /// </summary>
     public BoxController GetBoxFlightAfterLines(int lines)
     {
-        for (int i = GetCurrentLinesCount() - PlayerOnLine; i < lines; i = GetCurrentLinesCount() - PlayerOnLine)
+        while (GetCurrentLinesCount() - PlayerOnLine < lines)
         {
             AddNewTile();
         }
