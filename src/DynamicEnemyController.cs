@@ -65,9 +65,8 @@ public class DynamicEnemyController : EnemyController {
 
 	public void JumpTo(BoxController to) {
 		mustJump = false;
-		float time = SIMPLE_JUMP_TIME;
 		am.PlayEnemyJump ();
-		StartCoroutine (Jumping (to, time));
+		StartCoroutine (Jumping (to, SIMPLE_JUMP_TIME));
 	}
 
 	IEnumerator Jumping (BoxController target, float time)
