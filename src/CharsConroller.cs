@@ -66,11 +66,10 @@ public class CharsConroller {
 	}
 
 	public void SaveAll() {
-		// Field names must match the constants read in the constructor; the times are quoted
-		// strings because the constructor parses them with Convert.ToInt64.
-		string json = "{\"CST\":\"" + challengeStartedTime.ToBinary() + "\",\"CET\":\"" + challengeEndedTime.ToBinary ()
-			+ "\",\"CNC\":" + nextChar 
-			+ ",\"CD\":" + challengeDay 
+		// The times are quoted strings because the constructor parses them with Convert.ToInt64.
+		string json = "{\"" + CHALLENGE_STARTED_TIME + "\":\"" + challengeStartedTime.ToBinary() + "\",\"" + CHALLENGE_ENDED_TIME + "\":\"" + challengeEndedTime.ToBinary ()
+			+ "\",\"" + CHALLENGE_NEXT_CHAR + "\":" + nextChar 
+			+ ",\"" + CHALLENGE_DAY + "\":" + challengeDay 
 			+ "}";
 		SecurePlayerPrefs.SetString(DAILY_CHALLENGE, json);
 	}
